@@ -1,0 +1,32 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// First heart: full sprite from 1 health up, otherwise empty. It stays hidden until health first
+/// reaches 1.
+/// </summary>
+public class Coeur1 : MonoBehaviour {
+    public Sprite coeur;
+    public Sprite coeurVide;
+    private Image image;
+
+ 
+
+	// Use this for initialization
+	void Start () {
+        image = gameObject.GetComponent(typeof(Image)) as Image;
+        image.enabled = false;
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        if (PlayerHealth1.health >= 1)
+        {
+            image.sprite = coeur;
+            image.enabled = true;
+        }
+        else
+            image.sprite = coeurVide;
+
+	}
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Third heart: full sprite from 3 health up, otherwise empty. It stays hidden until health first
+/// reaches 3.
+/// </summary>
+public class Coeur3 : MonoBehaviour {
+    public Sprite coeur;
+    public Sprite coeurVide;
+    private Image image;
+
+
+    // Use this for initialization
+    void Start()
+    {
+        image = gameObject.GetComponent(typeof(Image)) as Image;
+        image.enabled = false;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (PlayerHealth1.health >= 3)
+        {
+            image.sprite = coeur;
+            image.enabled = true;
+        }
+        else
+            image.sprite = coeurVide;
+    }
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Fourth heart: full sprite from 4 health up, otherwise empty. It stays hidden until health first
+/// reaches 4.
+/// </summary>
+public class Coeur4 : MonoBehaviour {
+    public Sprite coeur;
+    public Sprite coeurVide;
+    private Image image;
+
+
+    // Use this for initialization
+    void Start()
+    {
+        image = gameObject.GetComponent(typeof(Image)) as Image;
+        image.enabled = false;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (PlayerHealth1.health >= 4)
+        {
+            image.sprite = coeur;
+            image.enabled = true;
+        }
+        else
+            image.sprite = coeurVide;
+
+    }
+}
