@@ -9,7 +9,6 @@ public static class Levels
 {
     public static void Register()
     {
-        LayerMask.layers[0] = "Default";
         LayerMask.layers[8] = "Ground";
         Application.levels = new System.Action[] { PlatformLevel, RunningStage };
     }

@@ -39,15 +39,20 @@ public static class Program
             if (GameObject.Find(name) != null)
                 state += " " + name.ToLower() + ": " + (GameObject.Find(name).GetComponent(typeof(Text)) as Text).text;
         if (GameObject.Find("Heart1") != null)
-        {
-            state += " hearts: ";
-            for (int i = 1; i <= 5; i++)
-            {
-                Image heart = GameObject.Find("Heart" + i).GetComponent(typeof(Image)) as Image;
-                state += !heart.enabled ? "-" : heart.sprite.name == "full" ? "F" : "o";
-            }
-        }
+            state += " hearts: " + Hearts();
         return state;
+    }
+
+    /// <summary>Coeur1 to Coeur5: F shown full, o shown empty, - hidden.</summary>
+    public static string Hearts()
+    {
+        string hearts = "";
+        for (int i = 1; i <= 5; i++)
+        {
+            Image heart = GameObject.Find("Heart" + i).GetComponent(typeof(Image)) as Image;
+            hearts += !heart.enabled ? "-" : heart.sprite.name == "full" ? "F" : "o";
+        }
+        return hearts;
     }
 
     static string Position(string name)

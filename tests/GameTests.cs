@@ -182,29 +182,18 @@ public class GameTests
         Assert.False(Get<PlayerControl1>("Player").enabled);
     }
 
-    static string Hearts()
-    {
-        string hearts = "";
-        for (int i = 1; i <= 5; i++)
-        {
-            Image heart = Get<Image>("Heart" + i);
-            hearts += !heart.enabled ? "-" : heart.sprite.name == "full" ? "F" : "o";
-        }
-        return hearts;
-    }
-
     [Fact]
     public void HeartsShowUntilReachedThenFullOrEmpty()
     {
         Load(0, 0);
         Run(1);
-        Assert.Equal("FF---", Hearts());
+        Assert.Equal("FF---", Program.Hearts());
         PlayerHealth1.health = 4;
         Run(1);
-        Assert.Equal("FFFF-", Hearts());
+        Assert.Equal("FFFF-", Program.Hearts());
         PlayerHealth1.health = 1;
         Run(1);
-        Assert.Equal("Fooo-", Hearts());
+        Assert.Equal("Fooo-", Program.Hearts());
     }
 
     [Fact]
