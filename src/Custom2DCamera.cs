@@ -17,7 +17,6 @@ public class Custom2DCamera : MonoBehaviour
     {
         transform.position = new Vector3(Mathf.SmoothDamp(transform.position.x, target.position.x, ref velocity.x, smoothTime), Mathf.SmoothDamp(transform.position.y, target.position.y, ref velocity.y, smoothTime), transform.position.z);
         Vector3 targetPos = transform.position;
-        targetPos.x = target.position.x;
         targetPos.x = Mathf.Clamp(targetPos.x, farLeft.position.x, farRight.position.x);
         targetPos.y = 8.5f;
         transform.position = targetPos;

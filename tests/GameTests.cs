@@ -219,11 +219,15 @@ public class GameTests
     {
         GameObject player = Load(0, 0);
         Transform camera = GameObject.Find("Camera").transform;
+        Put(player, 50, 1);
+        Run(1);
+        Assert.InRange(camera.position.x, 0.1f, 49);
         foreach ((float x, float seen) in new[] { (50f, 50f), (-5f, 0f), (115f, 110f) })
         {
             Put(player, x, 1);
-            Run(1);
-            Assert.Equal((seen, 8.5f), (camera.position.x, camera.position.y));
+            Run(300);
+            Assert.Equal(seen, camera.position.x, 0.001f);
+            Assert.Equal(8.5f, camera.position.y);
         }
         player = Load(1, 0);
         camera = GameObject.Find("Camera").transform;
