@@ -13,7 +13,7 @@ public class Stats : MonoBehaviour {
 
     void Awake()
     {
-        text = GetComponent(typeof(Text)) as Text; ;
+        text = GetComponent(typeof(Text)) as Text;
     }
 
     void Update()
