@@ -15,9 +15,8 @@ public class Translation : MonoBehaviour {
         {
             if (transform.position.x >= 350)
             {
-                int tranformationX = -50;
                 Vector3 dernierepos = transform.position;
-                dernierepos.x = tranformationX;
+                dernierepos.x = -50;
                 transform.position = dernierepos;
             }
         }
@@ -25,9 +24,8 @@ public class Translation : MonoBehaviour {
         {
             if (transform.position.x >= 30)
             {
-                int tranformationX = -20;
                 Vector3 dernierepos = transform.position;
-                dernierepos.x = tranformationX;
+                dernierepos.x = -20;
                 transform.position = dernierepos;
             }
         }
