@@ -88,8 +88,8 @@ public class PlayerControl1 : MonoBehaviour
         if (jump)
         {
             anim.SetTrigger("Jump");
-            int prefabIndex = Random.Range(0, jumpClips.Length);
-            AudioSource.PlayClipAtPoint(jumpClips[prefabIndex], transform.position, 0.2f);
+            int clipIndex = Random.Range(0, jumpClips.Length);
+            AudioSource.PlayClipAtPoint(jumpClips[clipIndex], transform.position, 0.2f);
             rigidbody2D.AddForce(new Vector2(0, jumpForce));
             jump = false;
         }
