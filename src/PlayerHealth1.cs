@@ -79,10 +79,10 @@ public class PlayerHealth1 : MonoBehaviour
                 }
                 else
                 {
-                    int prefabIndex2 = Random.Range(0, prefabHits.Length);
-                    Instantiate(prefabHits[prefabIndex2], new Vector3(pos.position.x, pos.position.y, pos.position.z - 15), Quaternion.identity);
-                    int clipIndex2 = Random.Range(0, dyingClips.Length);
-                    AudioSource.PlayClipAtPoint(dyingClips[clipIndex2], transform.position, 0.2f);
+                    int prefabIndex = Random.Range(0, prefabHits.Length);
+                    Instantiate(prefabHits[prefabIndex], new Vector3(pos.position.x, pos.position.y, pos.position.z - 15), Quaternion.identity);
+                    int clipIndex = Random.Range(0, dyingClips.Length);
+                    AudioSource.PlayClipAtPoint(dyingClips[clipIndex], transform.position, 0.2f);
                     StartCoroutine(Death());
                     // Turns off the enemy's collider so it can't touch the player again during the
                     // death delay.
