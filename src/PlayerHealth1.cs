@@ -147,7 +147,7 @@ public class PlayerHealth1 : MonoBehaviour
     {
         // Same rule for enemies that use triggers. Staying inside keeps costing a heart each
         // period, every 1.5 seconds with the default value.
-        if (other.gameObject.tag == "Enemy" && !(Time.time <= (lastHitTime + repeatDamagePeriod)))
+        if (other.gameObject.tag == "Enemy" && Time.time > lastHitTime + repeatDamagePeriod)
         {
             if (health > 0)
             {
@@ -181,7 +181,7 @@ public class PlayerHealth1 : MonoBehaviour
     void OnTriggerExit2D(Collider2D other)
     {
         // Leaving a Vide trigger kills whatever hearts remain, but only outside the grace period.
-        if (other.gameObject.tag == "Vide" && !(Time.time <= (lastHitTime + repeatDamagePeriod)))
+        if (other.gameObject.tag == "Vide" && Time.time > lastHitTime + repeatDamagePeriod)
         {
             (GetComponent(typeof(PlayerControl1)) as PlayerControl1).enabled = false;
             int clipIndex = Random.Range(0, dyingClips.Length);
