@@ -75,7 +75,7 @@ public static class Levels
         gold.healthUpClip = new AudioClip("healthUp");
         gold.lifeUpClip = new AudioClip("lifeUp");
         GameObject camera = Camera(1);
-        (camera.AddComponent<CameraScript>()).target = player.transform;
+        camera.AddComponent<CameraScript>().target = player.transform;
         Counter("Gold");
     }
 
